@@ -1,0 +1,239 @@
+using System;
+using System.Text;
+using System.Runtime.Serialization;
+using Vector.CANalyzer.Serialization;
+
+namespace Vector.CANalyzer.LIN
+{
+	/// <summary>
+	/// Bump this when adding a stored member, and guard its read in the loading constructor with
+	/// the version it first appears in.
+	/// </summary>
+	[Versionable(1, 0, 2)]
+	[Serializable]
+	public class VNETLINLongDominantSignal : VNETVersionableEvent, ILINLongDominantSignal
+	{
+		#region Member Variables
+
+		private double mBitCount;
+		private long mStartOfFrame;
+		private long mEventDuration;
+		private ApplicationChannel mAppChannel;
+		private ulong mTime;
+		private double mBaudrate;
+		private double mHeaderBaudrate;
+		private string mName = string.Empty;
+		private string mEventTypeName = string.Empty;
+
+		#endregion
+
+		#region Auto Generated Properties
+
+		public double BitCount
+		{
+			get
+			{
+				return mBitCount;
+			}
+			set
+			{
+				mBitCount = value;
+			}
+		}
+
+		public long StartOfFrame
+		{
+			get
+			{
+				return mStartOfFrame;
+			}
+			set
+			{
+				mStartOfFrame = value;
+			}
+		}
+
+		public long EventDuration
+		{
+			get
+			{
+				return mEventDuration;
+			}
+			set
+			{
+				mEventDuration = value;
+			}
+		}
+
+		/// <summary>
+		/// The name of a long dominant signal error. By default no name is assigned to a long dominant 
+		/// signal error.
+		/// </summary>
+		public string Name
+		{
+			get
+			{
+				return mName;
+			}
+			set
+			{
+				mName = value;
+			}
+		}
+
+		/// <summary>
+		/// The application channel this long dominant signal error was detected on.
+		/// </summary>
+		public ApplicationChannel AppChannel
+		{
+			get
+			{
+				return mAppChannel;
+			}
+			set
+			{
+				mAppChannel = value;
+			}
+		}
+
+		public double Baudrate
+		{
+			get
+			{
+				return mBaudrate;
+			}
+			set
+			{
+				mBaudrate = value;
+			}
+		}
+
+		public double HeaderBaudrate
+		{
+			get
+			{
+				return mHeaderBaudrate;
+			}
+			set
+			{
+				mHeaderBaudrate = value;
+			}
+		}
+
+		public ulong Time
+		{
+			get
+			{
+				return mTime;
+			}
+			set
+			{
+				mTime = value;
+			}
+		}
+
+		public string EventTypeName
+		{
+			get
+			{
+				return mEventTypeName;
+			}
+			set
+			{
+				mEventTypeName = value;
+			}
+		}
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Construct a object
+		/// </summary>
+		public VNETLINLongDominantSignal()
+			: base()
+		{
+		}
+
+		/// <summary>
+		/// Restore a object from serialized information
+		/// </summary>
+		protected VNETLINLongDominantSignal(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+			// Reset before loading, so a document older than 1.0.2 ends with an empty event type
+			// name.
+			mName = string.Empty;
+			mEventTypeName = string.Empty;
+			
+			if (info == null)
+			{
+				throw new System.NullReferenceException("Serialization info is null !");
+			}
+
+			// Unlike the other events, every member here is read only from 1.0.1 on; a document
+			// below that loads with default timing, channel, time and baudrate and an empty name.
+			if(this.mStoredVersion >= new System.Version(1, 0, 1))
+			{
+				mBitCount = System.Convert.ToDouble(info.GetValue("mBitCount", typeof(double)));
+				mStartOfFrame = System.Convert.ToInt64(info.GetValue("mStartOfFrame", typeof(long)));
+				mEventDuration = System.Convert.ToInt64(info.GetValue("mEventDuration", typeof(long)));
+
+				// Store the channel index and bustype.
+				UInt32 channelIndex;
+				channelIndex = System.Convert.ToUInt32(info.GetValue("ChannelIndex", typeof(UInt32)));
+				BusType busType;
+				busType = (BusType)(System.Convert.ToInt32(info.GetValue("BusType", typeof(int))));
+
+				mAppChannel = new ApplicationChannel(channelIndex, busType);
+				mTime = System.Convert.ToUInt64(info.GetValue("mTime", typeof(ulong)));
+				mName = (string)(info.GetValue("mName", typeof(string)));
+				mBaudrate = System.Convert.ToDouble(info.GetValue("mBaudrate", typeof(double)));
+			}
+
+			// mEventTypeName exists only from 1.0.2; reading it from an older document would throw
+			// because the key is absent.
+			if (this.mStoredVersion >= new System.Version(1, 0, 2))
+			{
+				mEventTypeName = info.GetString("mEventTypeName");
+			}
+		}
+
+		#endregion
+
+		#region Serialization
+
+		/// <summary>
+		/// Serialize the object
+		/// </summary>
+		/// <param name="info">Serialized information</param>
+		/// <param name="context">Streaming context</param>
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			if (info == null)
+			{
+				throw new System.NullReferenceException("Serialization info is null !");
+			}
+
+			// Base first so the version entry is present for the loading constructor's checks.
+			base.GetObjectData(info, context);
+
+			info.AddValue("mBitCount", mBitCount);
+			info.AddValue("mStartOfFrame", mStartOfFrame);
+			info.AddValue("mEventDuration", mEventDuration);
+			info.AddValue("mTime", mTime);
+			info.AddValue("mName", mName);
+			info.AddValue("mBaudrate", mBaudrate);
+
+			// Saved as index and bus type, matching what the 1.0.1 branch of the loading
+			// constructor reads.
+			info.AddValue("ChannelIndex", mAppChannel.ChannelNumber);
+			info.AddValue("BusType", (int)(mAppChannel.BusType));
+
+			info.AddValue("mEventTypeName", mEventTypeName);
+		}
+
+		#endregion
+	}
+}
