@@ -1286,6 +1286,14 @@ namespace Vector.CANalyzer.LIN
         bool ActiveDisturbance { get; }
     }
 
+    /// <summary>
+    /// A hook into the host application's LIN filter block, made for a runtime component by
+    /// ILINApplication.CreateLINFilterBlockHook.
+    /// </summary>
+    public interface ILINFilterBlockHook
+    {
+    }
+
     public interface ILINFrame : ILINHeaderAndRespFieldEvent, ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent
     {
         byte Checksum { get; }
@@ -1334,6 +1342,10 @@ namespace Vector.CANalyzer.LIN
         void SetCaplCommandFilters(bool filterSchedulerCommands, bool filterMasterCommands);
         uint RuntimeNodeClientIndex { get; }
         void SetMasterSimulationChannel(uint channelNumber);
+    }
+
+    public interface ILINLongDominantSignal : ILINBusEvent, IBusEvent, IEvent
+    {
     }
 
     public interface ILINMasterNodeEventArgs
@@ -1410,6 +1422,22 @@ namespace Vector.CANalyzer.LIN
     {
         ushort Channel { get; }
         LINRtEventType Type { get; }
+    }
+
+    public interface ILINSpike : ILINBusEvent, IBusEvent, IEvent
+    {
+    }
+
+    public interface ILINSyncError : ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent
+    {
+    }
+
+    public interface ILINTransmissionError : ILINHeaderAndRespFieldEvent, ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent
+    {
+    }
+
+    public interface ILINWakeupFrame : ILINBusEvent, IBusEvent, IEvent
+    {
     }
 
 }
