@@ -6,7 +6,6 @@ namespace Vector.CANalyzer.Serialization
     /// Marks an event class with the version of the layout it stores now. VersionHelper reads the
     /// three numbers into a System.Version.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public class Versionable : Attribute
     {
         private readonly int mMajor;

@@ -71,5 +71,24 @@ namespace Vector.CANalyzer.LIN.Tests
 			// Not stored, by design.
 			Assert.Equal(0, restored.HeaderBaudrate);
 		}
+
+		/// <summary>
+		/// The other eight classes; the frame is the test above.
+		/// </summary>
+		[Theory]
+		[InlineData(typeof(VNETLINChecksumError))]
+		[InlineData(typeof(VNETLINTransmissionError))]
+		[InlineData(typeof(VNETLINReceiveResponseError))]
+		[InlineData(typeof(VNETLINReceiveHeaderError))]
+		[InlineData(typeof(VNETLINSyncError))]
+		[InlineData(typeof(VNETLINSpike))]
+		[InlineData(typeof(VNETLINLongDominantSignal))]
+		[InlineData(typeof(VNETLINWakeupFrame))]
+		public void EventKeepsEveryStoredField(Type type)
+		{
+			VNETVersionableEvent evt = EventDocuments.Filled(type);
+
+			EventDocuments.AssertSameStored(evt, RoundTrip(evt));
+		}
 	}
 }
