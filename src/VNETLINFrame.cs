@@ -11,7 +11,7 @@ namespace Vector.CANalyzer.LIN
 	/// Bump this when adding a stored member, and guard its read in the loading constructor with
 	/// the version it first appears in.
 	/// </summary>
-	[Versionable(1, 0, 2)]
+	[Versionable(1, 0, 3)]
 	[Serializable]
 	public class VNETLINFrame : VNETVersionableEvent, ILINFrame
 	{
@@ -304,6 +304,12 @@ namespace Vector.CANalyzer.LIN
 			{
 				mEventTypeName = info.GetString("mEventTypeName");
 			}
+
+			// mHeaderBaudrate is stored from 1.0.3 on; an older document leaves it at 0.
+			if (this.mStoredVersion >= new System.Version(1, 0, 3))
+			{
+				mHeaderBaudrate = System.Convert.ToDouble(info.GetValue("mHeaderBaudrate", typeof(double)));
+			}
 		}
 
 		#endregion
@@ -347,6 +353,7 @@ namespace Vector.CANalyzer.LIN
 			info.AddValue("BusType", (int)(mAppChannel.BusType));
 
 			info.AddValue("mEventTypeName", mEventTypeName);
+			info.AddValue("mHeaderBaudrate", mHeaderBaudrate);
 		}
 		#endregion
 	}

@@ -9,7 +9,7 @@ namespace Vector.CANalyzer.LIN
 	/// This class numbers from 1.1.x, so its version thresholds differ from the 1.0.x checks in the
 	/// sibling events; bump this when adding a stored member.
 	/// </summary>
-	[Versionable(1, 1, 2)]
+	[Versionable(1, 1, 3)]
 	[Serializable]
 	public class VNETLINReceiveHeaderError : VNETVersionableEvent, ILINReceiveHeaderError, ILINScopeParsableError
 	{
@@ -302,6 +302,12 @@ namespace Vector.CANalyzer.LIN
 			{
 				mEventTypeName = info.GetString("mEventTypeName");
 			}
+
+			// mHeaderBaudrate is stored from 1.1.3 on; an older document leaves it at 0.
+			if (this.mStoredVersion >= new System.Version(1, 1, 3))
+			{
+				mHeaderBaudrate = System.Convert.ToDouble(info.GetValue("mHeaderBaudrate", typeof(double)));
+			}
 		}
 
 		#endregion
@@ -342,6 +348,7 @@ namespace Vector.CANalyzer.LIN
 			info.AddValue("BusType", (int)(mAppChannel.BusType));
 
 			info.AddValue("mEventTypeName", mEventTypeName);
+			info.AddValue("mHeaderBaudrate", mHeaderBaudrate);
 		}
 		#endregion
 

@@ -12,11 +12,11 @@ namespace Vector.CANalyzer.LIN
     using Vector.COMdbLib;
     
     /// <summary>
-    /// Transmission error event on a bus channel. The Versionable value 1.0.2 is the format written
+    /// Transmission error event on a bus channel. The Versionable value 1.0.3 is the format written
     /// now. The restore constructor branches on older stored versions, so raise this value together
     /// with any new branch there.
     /// </summary>
-    [Serializable, Versionable(1, 0, 2)]
+    [Serializable, Versionable(1, 0, 3)]
     public class VNETLINTransmissionError : VNETVersionableEvent, ILINTransmissionError, ILINHeaderAndRespFieldEvent, ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent
     {
         /// <summary>
@@ -38,8 +38,7 @@ namespace Vector.CANalyzer.LIN
         private long mEventDuration;
         private string mEventTypeName = string.Empty;
         /// <summary>
-        /// This field is never written by GetObjectData or read back, so a restored object always
-        /// holds 0 here.
+        /// Stored from 1.0.3 on, so an object restored from older data holds 0 here.
         /// </summary>
         private double mHeaderBaudrate;
         
@@ -53,7 +52,7 @@ namespace Vector.CANalyzer.LIN
         }
         
         /// <summary>
-        /// Restores an event from any stored version from 1.0.0 up to 1.0.2. Fields added in later
+        /// Restores an event from any stored version from 1.0.0 up to 1.0.3. Fields added in later
         /// versions are read only when the stored version carries them. Otherwise they keep their
         /// defaults.
         /// </summary>
@@ -105,6 +104,11 @@ namespace Vector.CANalyzer.LIN
             {
                 this.mEventTypeName = info.GetString("mEventTypeName");
             }
+            // The header baud rate exists only from 1.0.3 on. Otherwise it stays 0.
+            if (this.mStoredVersion >= new Version(1, 0, 3))
+            {
+                this.mHeaderBaudrate = (double) info.GetValue("mHeaderBaudrate", typeof(double));
+            }
         }
         
         /// <summary>
@@ -139,6 +143,7 @@ namespace Vector.CANalyzer.LIN
             info.AddValue("ChannelIndex", this.mAppChannel.ChannelNumber);
             info.AddValue("BusType", (int) this.mAppChannel.BusType);
             info.AddValue("mEventTypeName", this.mEventTypeName);
+            info.AddValue("mHeaderBaudrate", this.mHeaderBaudrate);
         }
         
         /// <summary>
@@ -331,8 +336,7 @@ namespace Vector.CANalyzer.LIN
         }
 
         /// <summary>
-        /// This value is not included in serialization. Its value is lost when the event is saved
-        /// and restored.
+        /// Included in serialization from 1.0.3 on. Data saved before that restores it as 0.
         /// </summary>
         public double HeaderBaudrate
         {
@@ -367,7 +371,7 @@ namespace Vector.CANalyzer.LIN
     /// Checksum error event. It has the same layout and version rules as the transmission error
     /// event, plus the received checksum byte.
     /// </summary>
-    [Serializable, Versionable(1, 0, 2)]
+    [Serializable, Versionable(1, 0, 3)]
     public class VNETLINChecksumError : VNETVersionableEvent, ILINChecksumError, ILINHeaderAndRespFieldEvent, ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent
     {
         private double mBitCount;
@@ -387,7 +391,7 @@ namespace Vector.CANalyzer.LIN
         private long mEventDuration;
         private string mEventTypeName = string.Empty;
         /// <summary>
-        /// This field is never serialized, so a restored object always holds 0 here.
+        /// Stored from 1.0.3 on, so an object restored from older data holds 0 here.
         /// </summary>
         private double mHeaderBaudrate;
         
@@ -398,8 +402,8 @@ namespace Vector.CANalyzer.LIN
         }
         
         /// <summary>
-        /// Restores an event from any stored version up to 1.0.2. The channel layout changed at
-        /// 1.0.1 and the type name was added at 1.0.2.
+        /// Restores an event from any stored version up to 1.0.3. The channel layout changed at
+        /// 1.0.1, the type name was added at 1.0.2 and the header baud rate at 1.0.3.
         /// </summary>
         protected VNETLINChecksumError(SerializationInfo info, StreamingContext context) : base(info, context)
         {
@@ -441,6 +445,11 @@ namespace Vector.CANalyzer.LIN
             {
                 this.mEventTypeName = info.GetString("mEventTypeName");
             }
+            // The header baud rate exists only from 1.0.3 on. Otherwise it stays 0.
+            if (this.mStoredVersion >= new Version(1, 0, 3))
+            {
+                this.mHeaderBaudrate = (double) info.GetValue("mHeaderBaudrate", typeof(double));
+            }
         }
         
         /// <summary>
@@ -473,6 +482,7 @@ namespace Vector.CANalyzer.LIN
             info.AddValue("ChannelIndex", this.mAppChannel.ChannelNumber);
             info.AddValue("BusType", (int) this.mAppChannel.BusType);
             info.AddValue("mEventTypeName", this.mEventTypeName);
+            info.AddValue("mHeaderBaudrate", this.mHeaderBaudrate);
         }
         
         public byte Checksum
@@ -668,7 +678,7 @@ namespace Vector.CANalyzer.LIN
         }
 
         /// <summary>
-        /// Not serialized, so this value does not survive a save and restore.
+        /// Serialized from 1.0.3 on. Data saved before that restores it as 0.
         /// </summary>
         public double HeaderBaudrate
         {
@@ -703,7 +713,7 @@ namespace Vector.CANalyzer.LIN
     /// Receive response error event. Its version line is 1.1.x, not 1.0.x, so its thresholds differ
     /// from the other two error classes. It can also be handed to a scope parser.
     /// </summary>
-    [Serializable, Versionable(1, 1, 2)]
+    [Serializable, Versionable(1, 1, 3)]
     public class VNETLINReceiveResponseError : VNETVersionableEvent, ILINReceiveResponseError, ILINHeaderAndRespFieldEvent, ILINSynchFieldEvent, ILINBusEvent, IBusEvent, IEvent, ILINScopeParsableError
     {
         private double mBitCount;
@@ -786,6 +796,11 @@ namespace Vector.CANalyzer.LIN
             {
                 this.mEventTypeName = info.GetString("mEventTypeName");
             }
+            // The header baud rate exists only from 1.1.3 on. Otherwise it stays 0.
+            if (this.mStoredVersion >= new Version(1, 1, 3))
+            {
+                this.mHeaderBaudrate = (double) info.GetValue("mHeaderBaudrate", typeof(double));
+            }
         }
         
         /// <summary>
@@ -818,6 +833,7 @@ namespace Vector.CANalyzer.LIN
             info.AddValue("ChannelIndex", this.mAppChannel.ChannelNumber);
             info.AddValue("BusType", (int) this.mAppChannel.BusType);
             info.AddValue("mEventTypeName", this.mEventTypeName);
+            info.AddValue("mHeaderBaudrate", this.mHeaderBaudrate);
         }
         
         /// <summary>
@@ -1040,7 +1056,7 @@ namespace Vector.CANalyzer.LIN
         }
 
         /// <summary>
-        /// Not serialized, so this value is lost on save and restore.
+        /// Serialized from 1.1.3 on. Data saved before that restores it as 0.
         /// </summary>
         public double HeaderBaudrate
         {

@@ -21,8 +21,8 @@ namespace Vector.CANalyzer.LIN.Tests
 		};
 
 		/// <summary>
-		/// A new event with a distinct value in every settable property but HeaderBaudrate, which is
-		/// not stored, and with data bytes and time stamps where the class has them.
+		/// A new event with a distinct value in every settable property, and with data bytes and time
+		/// stamps where the class has them.
 		/// </summary>
 		public static VNETVersionableEvent Filled(Type type)
 		{
@@ -30,7 +30,7 @@ namespace Vector.CANalyzer.LIN.Tests
 			int n = 1;
 			foreach (PropertyInfo property in type.GetProperties())
 			{
-				if (!property.CanWrite || property.Name == "HeaderBaudrate")
+				if (!property.CanWrite)
 				{
 					continue;
 				}
@@ -56,10 +56,6 @@ namespace Vector.CANalyzer.LIN.Tests
 		{
 			foreach (PropertyInfo property in expected.GetType().GetProperties())
 			{
-				if (property.Name == "HeaderBaudrate")
-				{
-					continue;
-				}
 				object expectedValue = property.GetValue(expected);
 				object actualValue = property.GetValue(actual);
 				if (expectedValue is ApplicationChannel channel)

@@ -75,6 +75,22 @@ namespace Vector.CANalyzer.LIN.Tests
 			Assert.Equal(EventDocuments.Get(evt, "Time"), EventDocuments.Get(loaded, "Time"));
 		}
 
+		/// <summary>
+		/// Documents saved before the header baud rate was stored (x.x.2) load it as 0.
+		/// </summary>
+		[Theory]
+		[MemberData(nameof(EventDocuments.AllEvents), MemberType = typeof(EventDocuments))]
+		public void BeforeHeaderBaudrateLoadsWithZero(Type type)
+		{
+			VNETVersionableEvent evt = EventDocuments.Filled(type);
+			SerializationInfo document = EventDocuments.Document(evt, EventDocuments.OnLine(type, 2), "mHeaderBaudrate");
+
+			object loaded = EventDocuments.Restore(type, document);
+
+			Assert.Equal(0.0, EventDocuments.Get(loaded, "HeaderBaudrate"));
+			Assert.Equal(EventDocuments.Get(evt, "EventTypeName"), EventDocuments.Get(loaded, "EventTypeName"));
+		}
+
 		[Fact]
 		public void LongDominantSignalBefore101LoadsDefaults()
 		{

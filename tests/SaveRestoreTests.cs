@@ -68,8 +68,7 @@ namespace Vector.CANalyzer.LIN.Tests
 			Assert.Equal(33, restored.HeaderDuration);
 			Assert.Equal(44, restored.SyncBreakDuration);
 			Assert.Equal(55, restored.SyncDelDuration);
-			// Not stored, by design.
-			Assert.Equal(0, restored.HeaderBaudrate);
+			Assert.Equal(19230, restored.HeaderBaudrate);
 		}
 
 		/// <summary>

@@ -50,8 +50,8 @@ namespace Vector.CANalyzer.LIN.Tests
 		}
 
 		[Theory]
-		[InlineData(typeof(VNETLINFrame), true, "1.0.2")]
-		[InlineData(typeof(VNETLINReceiveResponseError), true, "1.1.2")]
+		[InlineData(typeof(VNETLINFrame), true, "1.0.3")]
+		[InlineData(typeof(VNETLINReceiveResponseError), true, "1.1.3")]
 		[InlineData(typeof(DerivedFrame), false, "0.0.0")]
 		public void VersionIsTheClassesOwn(Type type, bool found, string expected)
 		{
