@@ -74,11 +74,11 @@ namespace Vector.CANalyzer.LIN
             // stay readable.
             if (this.mStoredVersion >= new Version(1, 0, 1))
             {
-                uint num = (uint) info.GetValue("ChannelIndex", typeof(uint));
+                uint channelIndex = (uint) info.GetValue("ChannelIndex", typeof(uint));
                 // The bus type is stored as int, so this cast must match the int written in
                 // GetObjectData.
                 BusType busType = (BusType) ((int) info.GetValue("BusType", typeof(int)));
-                this.mAppChannel = new ApplicationChannel(num, busType);
+                this.mAppChannel = new ApplicationChannel(channelIndex, busType);
             }
             else
             {
@@ -420,9 +420,9 @@ namespace Vector.CANalyzer.LIN
             // the whole object under "mAppChannel".
             if (this.mStoredVersion >= new Version(1, 0, 1))
             {
-                uint num = (uint) info.GetValue("ChannelIndex", typeof(uint));
+                uint channelIndex = (uint) info.GetValue("ChannelIndex", typeof(uint));
                 BusType busType = (BusType) ((int) info.GetValue("BusType", typeof(int)));
-                this.mAppChannel = new ApplicationChannel(num, busType);
+                this.mAppChannel = new ApplicationChannel(channelIndex, busType);
             }
             else
             {
@@ -765,9 +765,9 @@ namespace Vector.CANalyzer.LIN
             // stored as one object.
             if (this.mStoredVersion >= new Version(1, 1, 1))
             {
-                uint num = (uint) info.GetValue("ChannelIndex", typeof(uint));
+                uint channelIndex = (uint) info.GetValue("ChannelIndex", typeof(uint));
                 BusType busType = (BusType) ((int) info.GetValue("BusType", typeof(int)));
-                this.mAppChannel = new ApplicationChannel(num, busType);
+                this.mAppChannel = new ApplicationChannel(channelIndex, busType);
             }
             else
             {
